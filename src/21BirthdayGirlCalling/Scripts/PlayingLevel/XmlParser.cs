@@ -1,0 +1,139 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections;
+using UnityEngine.UI;
+using System;
+using System.Security.Cryptography;
+
+public class XmlParser : MonoBehaviour
+{
+    public delegate void XmlParsingComlete(ArrayList aTagARray, ArrayList aElementArray);
+    public delegate void XmlParsingFailed();
+
+    public event XmlParsingComlete mParsingEvent;
+    public event XmlParsingFailed mParsingFailed;
+    public static XmlParser mInstance = null;
+    public static XmlParser mInstanceForLangTranslator;
+    public static AndroidJavaClass jc;
+    private static AndroidJavaObject jo;
+
+    private ArrayList GetTagArray()
+    {
+        ArrayList arrayList = new ArrayList();
+        AndroidJavaClass jc = new AndroidJavaClass("com.outsource.alerthandler.UtilityHandler");
+        AndroidJavaObject jo = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler");
+        AndroidJavaObject javaClass = jo.Call<AndroidJavaObject>("getTagArray");
+        if (javaClass.GetRawObject().ToInt32() != 0)
+        {
+            string[] jniArray = AndroidJNIHelper.ConvertFromJNIArray<string[]>(javaClass.GetRawObject());
+            foreach (string value in jniArray)
+            {
+                arrayList.Add(value);
+            }
+        }
+        else
+        {
+        }
+        javaClass.Dispose();
+        jc.Dispose();
+
+        return arrayList;
+    }
+    private ArrayList GetValueArray()
+    {
+        ArrayList arrayList = new ArrayList();
+        AndroidJavaClass jc = new AndroidJavaClass("com.outsource.alerthandler.UtilityHandler");
+        AndroidJavaObject jo = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler");
+        AndroidJavaObject javaClass = jo.Call<AndroidJavaObject>("getValueArray");
+        if (javaClass.GetRawObject().ToInt32() != 0)
+        {
+            string[] jniArray = AndroidJNIHelper.ConvertFromJNIArray<string[]>(javaClass.GetRawObject());
+            foreach (string value in jniArray)
+            {
+                arrayList.Add(value);
+            }
+        }
+        else
+        {
+        }
+        javaClass.Dispose();
+        jc.Dispose();
+
+        return arrayList;
+    }
+    public static XmlParser GetInstance()
+    {
+        if (object.Equals(mInstance, null))
+        {
+            mInstance = new XmlParser();
+            jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using (AndroidJavaObject x = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler"))
+            {
+                x.CallStatic("SetInstance", jo);
+            }
+        }
+        return mInstance;
+    }
+    public static XmlParser GetInstanceForXmlLocalization()
+    {
+        if (object.Equals(mInstanceForLangTranslator, null))
+        {
+            mInstanceForLangTranslator = new XmlParser();
+            jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using (AndroidJavaObject x = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler"))
+            {
+                x.CallStatic("SetInstance", jo);
+            }
+        }
+        return mInstanceForLangTranslator;
+    }
+
+    public void startParsing(string aUrl)
+    {
+        using (AndroidJavaObject x = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler"))
+        {
+            jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            x.Call("FetchXmlAndParse", aUrl, jo, new XMlParsingCallback(),false);
+        }
+
+    }
+    public void startParsingFromData(string aData)
+    {
+        using (AndroidJavaObject x = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler"))
+        {
+            jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            x.Call("FetchXmlAndParseFromString", aData, jo, new XMlParsingCallback1(),false);
+        }
+
+    }
+
+
+     private class XMlParsingCallback : AndroidJavaProxy
+    {
+        public XMlParsingCallback() : base("com.outsource.alerthandler.IXmlParsingCompleted") { }
+        public void completed()
+        {
+            XmlParser.GetInstance().mParsingEvent(XmlParser.GetInstance().GetTagArray(), XmlParser.GetInstance().GetValueArray());
+        }
+        public void failedToLoad()
+        {
+            XmlParser.GetInstance().mParsingFailed();
+        }
+    }
+
+     private class XMlParsingCallback1 : AndroidJavaProxy
+     {
+         public XMlParsingCallback1() : base("com.outsource.alerthandler.IXmlParsingCompleted") { }
+         public void completed()
+         {
+             XmlParser.GetInstanceForXmlLocalization().mParsingEvent(XmlParser.GetInstance().GetTagArray(), XmlParser.GetInstance().GetValueArray());
+         }
+         public void failedToLoad()
+         {
+             XmlParser.GetInstanceForXmlLocalization().mParsingFailed();
+         }
+     }
+
+}

@@ -1,0 +1,93 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GamePauseHandler : MonoBehaviour 
+{
+	public delegate void HandleGamePauseDelegate(EGamePauseEvents aEvent);
+	public static event HandleGamePauseDelegate _mHandleGameEvent;
+
+	public static GameObject mGamePauseOject;
+	public static GameObject mTextureLoader = null;
+	public enum EGamePauseEvents 
+	{
+		EAdsClicked = 1,
+		EBackKeyClicked,
+		EResume,
+		EPlayAgain
+	}
+
+	void Start () 
+	{
+		if(mGamePauseOject == null) 
+		{
+			mGamePauseOject = GameObject.Find("GamePauseDialog");
+			mTextureLoader = GameObject.Find("textureloadertag");
+		}
+		mGamePauseOject.SetActive(false);
+	}
+
+	public void TextureLoaded(Texture2D aTexture) 
+	{
+		GameObject mAds = GameObject.Find("advertisement");
+		Image texture = mAds.GetComponent<Image>();
+		texture.sprite = Sprite.Create(aTexture, new Rect(0, 0, aTexture.width, aTexture.height), new Vector2(0.5f, 0.5f));
+	}
+
+	public void showGamePauseDialog() 
+	{
+		mGamePauseOject.SetActive (true);
+		GameObject.Find ("game_pause_title").GetComponent<Text> ().text = LanguageLoader.get_translation_by_key("game_pause");
+		loadTexture ();
+	}
+
+	void loadTexture() 
+	{
+		GameObject mAds = GameObject.Find("advertisement");
+		Image texture = mAds.GetComponent<Image>();
+		GameObject lTextureLoaderObject = GameObject.FindGameObjectWithTag("textureloadertag");
+		TextureLoader loader = lTextureLoaderObject.GetComponent<TextureLoader>();
+		Texture2D mTempTexture = loader.GetElnonorAdvertisemetTexture();
+		if(mTempTexture == null) 
+		{
+			mTempTexture = Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D;
+		}
+		texture.sprite = Sprite.Create(mTempTexture, new Rect(0, 0, mTempTexture.width, mTempTexture.height), new Vector2(0.5f, 0.5f));
+		loader.mTextureLoadEvent += TextureLoaded;
+	}
+
+	public static GamePauseHandler GetInstance()
+	{
+		return mGamePauseOject.GetComponentInChildren<GamePauseHandler>();
+	}
+
+	void Update () 
+	{
+	}
+
+	public void HandleGamePauseEvents (int aEventKey) 
+	{
+		switch(aEventKey) 
+		{
+		case 1:
+			GameObject.FindGameObjectWithTag("textureloadertag").GetComponent<TextureLoader>().OpenUrlOnClick();
+			break;
+		case 2:
+			GameObject.FindGameObjectWithTag("textureloadertag").GetComponent<TextureLoader>().reloadTexture();
+			_mHandleGameEvent(EGamePauseEvents.EBackKeyClicked);
+			_mHandleGameEvent = null;
+			break;
+		case 3:
+			GameObject.FindGameObjectWithTag("textureloadertag").GetComponent<TextureLoader>().reloadTexture();
+			mGamePauseOject.SetActive(false);
+			_mHandleGameEvent(EGamePauseEvents.EResume);
+			_mHandleGameEvent = null;
+			break;
+		case 4:
+			GameObject.FindGameObjectWithTag("textureloadertag").GetComponent<TextureLoader>().reloadTexture();
+			mGamePauseOject.SetActive(false);
+			_mHandleGameEvent(EGamePauseEvents.EPlayAgain);	
+			_mHandleGameEvent = null;
+			break;
+		}
+	}
+}

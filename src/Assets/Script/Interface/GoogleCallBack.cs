@@ -1,0 +1,4 @@
+public interface GoogleCallBack {
+	
+	void closedCallBack ();	
+}
