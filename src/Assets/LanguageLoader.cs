@@ -94,7 +94,7 @@ public class LanguageLoader : MonoBehaviour
 	private void Start()
 	{
 		DontDestroyOnLoad (gameObject);
-		LoadTagArray ();
+		LoadInternationalizationLanguage2 ();
 	}
 
 	public static string getCountryName()

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using AssemblyCSharp;
 
 public class MainMenuButtonsHandler : MonoBehaviour 
 {
@@ -22,15 +21,8 @@ public class MainMenuButtonsHandler : MonoBehaviour
 		StartCoroutine(RegisterEvents());
 		mHelpCanvas = GameObject.Find("HelpCanvas");
 		mHelpCanvas.SetActive(false);
-		if(GetNoteState() == 0) 
-		{
-			if(mNoteCanvas == null)
-			{
-				mNoteCanvas = GameObject.Find("NoteCanvas");
-				mNoteCanvas.SetActive(false);
-				mNoteCanvas.SetActive(true);
-			}
-		}
+		mNoteCanvas = GameObject.Find("NoteCanvas");
+		mNoteCanvas.SetActive(GetNoteState() == 0);
 
 		if(EntryExitDialogHandler.mIsSoundEnable) 
 		{

@@ -51,12 +51,12 @@ public class SubmitScoreHandler : MonoBehaviour {
 		mCountryName =  PlayerPrefs.GetString(PLAYER_COUNTRY_NAME,"nothing");
 		if(!mCountryName.Contains("nothing"))
 		{
-			GameObject.Find("CountryNameField").GetComponent<UnityEngine.UI.InputField>().text = mCountryName;
+			GameObject.Find("ContryNameIf").GetComponent<UnityEngine.UI.InputField>().text = mCountryName;
 		}
 		mPlayerName = PlayerPrefs.GetString(PLAYER_NAME_PREFEB,"nothing");
 		if(!mPlayerName.Contains("nothing"))
 		{
-			GameObject.Find("PlayerNameField").GetComponent<UnityEngine.UI.InputField>().text = mPlayerName;
+			GameObject.Find("PlayerNameFieldIf").GetComponent<UnityEngine.UI.InputField>().text = mPlayerName;
 		}
 
 
@@ -212,7 +212,10 @@ public class SubmitScoreHandler : MonoBehaviour {
 
 	public void handleDialogButtons ( bool aPostiveOrNegative )
 	{
-		_mSumbitScoreExitEvent();
+		if(_mSumbitScoreExitEvent!=null)
+		{
+			_mSumbitScoreExitEvent();
+		}
 	}
 
 

@@ -50,7 +50,7 @@ public class TextureLoader : MonoBehaviour
             {
                 mClickUrl = new System.Collections.ArrayList();
                 mClickUrl.Clear();
-                for (int i = 0; i < aValueArray.Count; i++)
+                for (int i = 1; i < aValueArray.Count; i++)
                 {
                     if (!AlertHandlerPlugin.GetInstance().IsPackageInstalled((string)aValueArray[i]))
                     {

@@ -149,7 +149,7 @@ public class GamePlay : MonoBehaviour
 			if (aEnable) 
 			{
 				TargetDialogHandler.GetInstance ().ShowDialogTarget ("Collect " + HandleGameLevel.mTargetCoins + " Coins within " + 
-				                                                     HandleGameLevel.mTargetTimeInSeconds + " seconds and " + GetClassicLife () + " attempts", "Target");
+				                                                     HandleGameLevel.mTargetTimeInSeconds + " seconds and " + GetTimeLife () + " attempts", "Target");
 				if (GetTimeCoin () == 2) 
 				{
 					mHelpPopup.SetActive (true);
@@ -413,7 +413,7 @@ public class GamePlay : MonoBehaviour
 		}
 		else
 		{
-			GameObject.Find("second_coin_text").GetComponent<Text>().text = ""+HandleGameLevel.mLifeCount + "/" + GetClassicLife();
+			GameObject.Find("second_coin_text").GetComponent<Text>().text = ""+HandleGameLevel.mLifeCount + "/" + (ToggleButtonHandler.mCurrentActiveMode == ToggleButtonHandler.EActiveModes.ETimeMode ? GetTimeLife() : GetClassicLife());
 		}
 		
 	}

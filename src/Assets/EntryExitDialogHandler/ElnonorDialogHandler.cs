@@ -31,7 +31,7 @@ public class ElnonorDialogHandler {
 		jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject lAndroidDialogHandler = new AndroidJavaObject("com.outsource.utility.AlertDialogHandler");
 		AndroidJavaObject lContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		lAndroidDialogHandler.Call("showAlertDialogOneButton",lContext,new ElnonorDialogHandlerCallback(),aPositiveTitle,aNegativeTitle,aMsgTitle,aMsg);
+		lAndroidDialogHandler.Call("showAlertDialogTwoButton",lContext,new ElnonorDialogHandlerCallback(),aPositiveTitle,aNegativeTitle,aMsgTitle,aMsg);
 	}
 
 	 class ElnonorDialogHandlerCallback: AndroidJavaProxy

@@ -14,6 +14,9 @@ public class InitializeAddHandler : MonoBehaviour
 	
 	void Awake ()
 	{
+		_GoogleBannerTopAd = new GoogleAdBanner (true);
+		_GoogleBannerBottomAd = new GoogleAdBanner (false);
+		_GoogleIntertitalFullAd = new GoogleInterstialAdFull ();
 	}
 
 	void GetGoogleRequest ()

@@ -1,0 +1,24 @@
+using Xunit;
+
+public class ClassicTest : GameTest
+{
+	[Fact]
+	public void FourCoinsWinTheLevelAndNextLevelRaisesTheTarget ()
+	{
+		ToMenu ();
+		ToGame ("ClassicToggle");
+		Assert.Equal ("Collect 4 Coins in 6 attempts", TextOf ("ShowTargettext"));
+		StartLevel ();
+		for (int i = 0; i < 4; i++) {
+			TapWhen (true);
+			Wait (1.2f);
+		}
+		Assert.Equal ("04/04", TextOf ("first_coin_text"));
+		Assert.Equal ("YOU WIN", TextOf ("Animation_Text"));
+		Wait (2f);
+		Assert.Equal ("Level Complete", TextOf ("GameOverText"));
+		Do ("click NextLevelButton");
+		Wait (0.6f);
+		Assert.Equal ("Collect 6 Coins in 9 attempts", TextOf ("ShowTargettext"));
+	}
+}
