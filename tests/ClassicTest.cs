@@ -21,4 +21,19 @@ public class ClassicTest : GameTest
 		Wait (0.6f);
 		Assert.Equal ("Collect 6 Coins in 9 attempts", TextOf ("ShowTargettext"));
 	}
+
+	[Fact]
+	public void SixMissesAreGameOverWithSubmitAndCancel ()
+	{
+		ToMenu ();
+		ToGame ("ClassicToggle");
+		StartLevel ();
+		for (int i = 0; i < 6; i++)
+			TapWhen (false);
+		Assert.Equal ("6/6", TextOf ("second_coin_text"));
+		Assert.Equal ("GAME OVER", TextOf ("Animation_Text"));
+		Wait (2f);
+		Assert.Equal ("Game Over", TextOf ("GameOverText"));
+		Assert.True (IsShown ("SubmittButton") && IsShown ("CancelButton") && IsShown ("ReplayButton") && !IsShown ("NextLevelButton"));
+	}
 }

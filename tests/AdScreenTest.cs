@@ -1,0 +1,37 @@
+using UnityEngine;
+using Xunit;
+
+public class AdScreenTest : GameTest
+{
+	private static GoogleInterstitialAd AdScreen (string aScreen)
+	{
+		InitializeAddHandler._Screen = aScreen;
+		GameObject lScreen = new GameObject ("AdScreen", typeof (InitializeAddHandler), typeof (LoadingProgress), typeof (LoadingScriptOnAdd), typeof (GoogleInterstitialAd));
+		Engine.Frame ();
+		return lScreen.GetComponent<GoogleInterstitialAd> ();
+	}
+
+	[Fact]
+	public void InterstitialRunsWithProgressThenItsScreenLoadsOrTheGameQuits ()
+	{
+		ToMenu ();
+		Do ("click PlayButton");
+		GoogleInterstitialAd lAd = AdScreen ("main_menu");
+		Assert.True (LoadingProgress._isProgressRuning);
+		Wait (1.5f);
+		Assert.Equal ("spinner_selection_scene", Application.loadedLevelName);
+		lAd.closedCallBack ();
+		Assert.False (LoadingProgress._isProgressRuning);
+		Wait (0.1f);
+		Assert.Equal ("main_menu", Application.loadedLevelName);
+
+		new GameObject ("Loading", typeof (LoadingScreen));
+		LoadingScreen._isLaodingScene = true;
+		Wait (0.1f);
+		Assert.Contains ("Level 'mainGame' couldn't be loaded because it has not been added to the build settings.", Debug.mErrors);
+		Assert.Equal ("main_menu", Application.loadedLevelName);
+
+		AdScreen ("").closedCallBack ();
+		Assert.True (Engine.mIsQuit);
+	}
+}
