@@ -2,7 +2,6 @@
 // load ends in AdFailedToLoad with a message, a moment after the request, and nothing is ever loaded.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -14,36 +13,21 @@ namespace GoogleMobileAds.Api
 
 	public class AdSize
 	{
-		public static readonly AdSize Banner = new AdSize (320, 50);
-		public static readonly AdSize SmartBanner = new AdSize (0, 0);
-
-		public int Width { get; private set; }
-		public int Height { get; private set; }
-
-		public AdSize (int aWidth, int aHeight)
-		{
-			Width = aWidth;
-			Height = aHeight;
-		}
+		public static readonly AdSize SmartBanner = new AdSize ();
 	}
 
 	public class AdRequest
 	{
-		public List<string> TestDevices { get; private set; }
-
 		public class Builder
 		{
-			private readonly List<string> mTestDevices = new List<string> ();
-
 			public Builder AddTestDevice (string aDeviceId)
 			{
-				mTestDevices.Add (aDeviceId);
 				return this;
 			}
 
 			public AdRequest Build ()
 			{
-				return new AdRequest { TestDevices = new List<string> (mTestDevices) };
+				return new AdRequest ();
 			}
 		}
 	}
@@ -57,11 +41,8 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> AdClosed;
 		public event EventHandler<EventArgs> AdLeftApplication;
 
-		public string AdUnitId { get; private set; }
-
 		public InterstitialAd (string aAdUnitId)
 		{
-			AdUnitId = aAdUnitId;
 		}
 
 		public void LoadAd (AdRequest aRequest)
@@ -85,14 +66,10 @@ namespace GoogleMobileAds.Api
 
 	public class BannerView
 	{
-		public event EventHandler<EventArgs> AdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
-
-		public AdPosition Position { get; private set; }
 
 		public BannerView (string aAdUnitId, AdSize aAdSize, AdPosition aPosition)
 		{
-			Position = aPosition;
 		}
 
 		public void LoadAd (AdRequest aRequest)

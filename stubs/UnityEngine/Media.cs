@@ -19,8 +19,7 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
-		ARGB32 = 5,
-		RGBA32 = 4
+		ARGB32 = 5
 	}
 
 	public class Texture : Object
@@ -31,8 +30,6 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		private Color[] mPixels;
-
 		public Texture2D (int aWidth, int aHeight)
 		{
 			width = aWidth;
@@ -45,16 +42,6 @@ namespace UnityEngine
 
 		public void SetPixel (int aX, int aY, Color aColor)
 		{
-			if (aX < 0 || aY < 0 || aX >= width || aY >= height)
-				return;
-			if (mPixels == null)
-				mPixels = new Color[width * height];
-			mPixels[aY * width + aX] = aColor;
-		}
-
-		public Color GetPixel (int aX, int aY)
-		{
-			return mPixels == null || aX < 0 || aY < 0 || aX >= width || aY >= height ? new Color (0, 0, 0, 0) : mPixels[aY * width + aX];
 		}
 
 		public void Apply ()
@@ -67,7 +54,6 @@ namespace UnityEngine
 			bool lIsPng = aBytes != null && aBytes.Length > 24 && aBytes[0] == 0x89 && aBytes[1] == 'P' && aBytes[2] == 'N' && aBytes[3] == 'G';
 			width = lIsPng ? ReadInt (aBytes, 16) : 8;
 			height = lIsPng ? ReadInt (aBytes, 20) : 8;
-			mPixels = null;
 		}
 
 		private static int ReadInt (byte[] aBytes, int aOffset)

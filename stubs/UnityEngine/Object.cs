@@ -258,15 +258,6 @@ namespace UnityEngine
 				aParent.mChildren.Add (this);
 		}
 
-		public int childCount {
-			get { return mChildren.Count; }
-		}
-
-		public Transform GetChild (int aIndex)
-		{
-			return mChildren[aIndex];
-		}
-
 		public Vector3 localPosition {
 			get { return mLocalPosition; }
 			set { mLocalPosition = value; }

@@ -131,9 +131,7 @@ namespace UnityEngine
 		public static void SetString (string aKey, string aValue) { mValues[aKey] = aValue; }
 		public static int GetInt (string aKey, int aDefault = 0) { return Get (aKey, aDefault); }
 		public static string GetString (string aKey, string aDefault = "") { return Get (aKey, aDefault); }
-		public static bool HasKey (string aKey) { return mValues.ContainsKey (aKey); }
 		public static void DeleteAll () { mValues.Clear (); }
-		public static void Save () { }
 
 		private static T Get<T> (string aKey, T aDefault)
 		{

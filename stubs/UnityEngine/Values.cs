@@ -36,7 +36,6 @@ namespace UnityEngine
 			z = aZ;
 		}
 
-		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 		public static Vector3 back { get { return new Vector3 (0, 0, -1); } }
 

@@ -13,7 +13,6 @@ namespace UnityEngine.Events
 		private readonly List<UnityAction> mListeners = new List<UnityAction> ();
 
 		public void AddListener (UnityAction aCall) { mListeners.Add (aCall); }
-		public void RemoveAllListeners () { mListeners.Clear (); }
 
 		public void Invoke ()
 		{
@@ -27,7 +26,6 @@ namespace UnityEngine.Events
 		private readonly List<UnityAction<T0>> mListeners = new List<UnityAction<T0>> ();
 
 		public void AddListener (UnityAction<T0> aCall) { mListeners.Add (aCall); }
-		public void RemoveAllListeners () { mListeners.Clear (); }
 
 		public void Invoke (T0 aArg)
 		{
@@ -56,8 +54,6 @@ namespace UnityEngine.UI
 
 	public class Selectable : MonoBehaviour
 	{
-		public bool interactable = true;
-
 		public Image image {
 			get { return GetComponent<Image> (); }
 		}
