@@ -114,15 +114,19 @@ public static class Host
 		return lScreen.ToString ().TrimEnd ();
 	}
 
-	// The quarter of the screen that a point is in, as the game counts them: 1 top left, 2 top right, 3 bottom left, 4 bottom right.
+	// The quarter of the screen that a point is in, as the game counts them: 1 top left, 2 top right, 3 bottom left, 4 bottom right;
+	// 0 on a middle line, which the game's strict comparisons put in no quarter.
 	public static int QuarterOf (Vector3 aPosition)
 	{
-		return (aPosition.x > Screen.width / 2 ? 2 : 1) + (Screen.height - aPosition.y > Screen.height / 2 ? 2 : 0);
+		float lX = aPosition.x, lY = Screen.height - aPosition.y;
+		if (lX == Screen.width / 2f || lY == Screen.height / 2f)
+			return 0;
+		return (lX > Screen.width / 2f ? 2 : 1) + (lY > Screen.height / 2f ? 2 : 0);
 	}
 
 	private static string Quarter (Vector3 aPosition)
 	{
-		return new string[] { "top left", "top right", "bottom left", "bottom right" }[QuarterOf (aPosition) - 1];
+		return new string[] { "at the middle line", "top left", "top right", "bottom left", "bottom right" }[QuarterOf (aPosition)];
 	}
 
 	private static string Describe (GameObject aObject)
