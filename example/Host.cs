@@ -16,14 +16,16 @@ public static class Host
 
 	public static readonly WebServer mServer = new WebServer ();
 
-	// A new game: the server, the phone and the engine as on a first start, then the splash scene.
-	public static void Start ()
+	// A new game: the server, the phone and the engine as on a first start, the prefs that the file keeps
+	// (none without one), then the splash scene.
+	public static void Start (string aPrefsFile = null)
 	{
 		mServer.Start ();
 		mServer.UseAsProxy ();
 		mServer.Reset ();
 		Phone.Reset ();
 		Engine.Reset ();
+		PlayerPrefs.Open (aPrefsFile);
 		Screen.SetResolution (Scenes.SCREEN_WIDTH, Scenes.SCREEN_HEIGHT, true);
 		Scenes.Register ();
 		Engine.LoadScene ("splash");

@@ -1,5 +1,6 @@
 // The game's start: plays the game from typed commands (standard input, piped input too).
 using System;
+using System.IO;
 using Stubs.Android;
 using UnityEngine;
 
@@ -8,7 +9,11 @@ public static class Program
 	public static void Main ()
 	{
 		Phone.mOnShow += aLine => Console.WriteLine ("[phone] " + aLine);
-		Host.Start ();
+		// Unity keeps PlayerPrefs between starts: here in the file that COINSPINNER_PREFS names, by default under local application data.
+		string lPrefs = Environment.GetEnvironmentVariable ("COINSPINNER_PREFS");
+		if (string.IsNullOrEmpty (lPrefs))
+			lPrefs = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "CoinSpinner", "PlayerPrefs.json");
+		Host.Start (lPrefs);
 		Console.WriteLine ("Coin Spinner (480 x 800). " + Host.HELP);
 		Console.WriteLine ("scene: " + Application.loadedLevelName);
 		string lScene = Application.loadedLevelName;
@@ -24,6 +29,7 @@ public static class Program
 		}
 		if (Engine.mIsQuit)
 			Console.WriteLine ("the game quit");
+		PlayerPrefs.Save ();
 		Host.mServer.Stop ();
 	}
 }

@@ -38,6 +38,13 @@ public abstract class GameTest
 			lField.Key.SetValue (null, lField.Value);
 	}
 
+	// A new start of the game with the prefs that a file keeps, as the example starts from the user's file.
+	protected static void Restart (string aPrefsFile)
+	{
+		ResetStatics ();
+		Host.Start (aPrefsFile);
+	}
+
 	// Runs a typed command of the example host; fails when it finds nothing to act on.
 	protected static void Do (string aCommand)
 	{

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -20,5 +22,27 @@ public class StartTest : GameTest
 		Assert.Equal (400, lPromo.width);
 		Assert.Equal ("lang_english", LanguageLoader.mCurrentLanguage);
 		Assert.Equal ("Do you want to exit the game?", LanguageLoader.get_translation_by_key ("exit_game"));
+	}
+
+	[Fact]
+	public void SavedStartLoadsThePickedLanguageAndKeepsTheNoteClosed ()
+	{
+		string lFolder = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ());
+		string lFile = Path.Combine (lFolder, "PlayerPrefs.json");
+		try {
+			Restart (lFile);
+			ToMenu ();
+			Do ("click NoteBackButton");
+			Do ("click LanguageSelector");
+			Do ("click LanguageFrench");
+			PlayerPrefs.Save ();
+			Restart (lFile);
+			ToMenu ();
+			Assert.Equal ("lang_French", LanguageLoader.mCurrentLanguage);
+			Assert.Equal ("Voulez-vous quitter le jeu ?", LanguageLoader.get_translation_by_key ("exit_game"));
+			Assert.False (IsShown ("NoteCanvas"));
+		} finally {
+			Directory.Delete (lFolder, true);
+		}
 	}
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -122,16 +123,37 @@ namespace UnityEngine
 		}
 	}
 
-	// Kept in memory for the run.
+	// Kept in memory for the run; Unity keeps them between starts, here in the file that the host opens (none: kept for the run only).
 	public static class PlayerPrefs
 	{
 		private static readonly Dictionary<string, object> mValues = new Dictionary<string, object> ();
+		private static string mFile;
 
 		public static void SetInt (string aKey, int aValue) { mValues[aKey] = aValue; }
 		public static void SetString (string aKey, string aValue) { mValues[aKey] = aValue; }
 		public static int GetInt (string aKey, int aDefault = 0) { return Get (aKey, aDefault); }
 		public static string GetString (string aKey, string aDefault = "") { return Get (aKey, aDefault); }
 		public static void DeleteAll () { mValues.Clear (); }
+
+		// Writes every key with its type (a JSON number or string) to the host's file.
+		public static void Save ()
+		{
+			if (mFile == null)
+				return;
+			Directory.CreateDirectory (Path.GetDirectoryName (Path.GetFullPath (mFile)));
+			File.WriteAllText (mFile, JsonSerializer.Serialize (mValues));
+		}
+
+		// The host's start: the prefs that the file holds, or none when it has no file; Save writes them back there.
+		public static void Open (string aFile)
+		{
+			mValues.Clear ();
+			mFile = aFile;
+			if (aFile == null || !File.Exists (aFile))
+				return;
+			foreach (KeyValuePair<string, JsonElement> lValue in JsonSerializer.Deserialize<Dictionary<string, JsonElement>> (File.ReadAllText (aFile)))
+				mValues[lValue.Key] = lValue.Value.ValueKind == JsonValueKind.Number ? (object)lValue.Value.GetInt32 () : lValue.Value.GetString ();
+		}
 
 		private static T Get<T> (string aKey, T aDefault)
 		{
