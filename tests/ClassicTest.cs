@@ -35,5 +35,14 @@ public class ClassicTest : GameTest
 		Wait (2f);
 		Assert.Equal ("Game Over", TextOf ("GameOverText"));
 		Assert.True (IsShown ("SubmittButton") && IsShown ("CancelButton") && IsShown ("ReplayButton") && !IsShown ("NextLevelButton"));
+		Do ("click ReplayButton");
+		Wait (0.6f);
+		for (int i = 0; i < 4; i++) {
+			TapWhen (true);
+			Wait (1.2f);
+		}
+		Wait (2f);
+		Assert.Equal ("Level Complete", TextOf ("GameOverText"));
+		Assert.True (IsShown ("NextLevelButton"));
 	}
 }

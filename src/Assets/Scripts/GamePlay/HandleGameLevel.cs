@@ -473,6 +473,7 @@ public class HandleGameLevel : MonoBehaviour {
 	}
 
 	public void AnimationCompletedDelgateForGOver () {
+		GameOverMsgDialog.mAnimationCompletedDelegate1 -= new GameOverMsgDialog.AnimationCompletedDelgate(AnimationCompletedDelgateForGOver);
 		GameOverMsgDialog.HideDialog ();
 		StopBgSound ();
 		if (ToggleButtonHandler.mCurrentActiveMode == ToggleButtonHandler.EActiveModes.EDoublePlayMode) {
