@@ -9,9 +9,12 @@ public class AlertDialogTest : GameTest
 	public void AlertsShowOnThePhoneAndReportTheButtonPressed ()
 	{
 		ToMenu ();
+		AlertDialogHandler lAlert = new GameObject ("Alert", typeof (AlertDialogHandler)).GetComponent<AlertDialogHandler> ();
+		lAlert.showAlertDialog ("Yes", "No", "Leave now?", "Exit");
+		Do ("answer no"); // while nobody listens
+		Assert.Empty (Debug.mErrors);
 		List<int> lButtons = new List<int> ();
 		AlertDialogHandler._AlertDialogEvent += b => lButtons.Add (b);
-		AlertDialogHandler lAlert = new GameObject ("Alert", typeof (AlertDialogHandler)).GetComponent<AlertDialogHandler> ();
 		lAlert.showAlertDialog ("Yes", "No", "Leave now?", "Exit");
 		Assert.Equal ("Alert: Exit | Leave now? [Yes] [No]", Phone.OpenDialog ());
 		Do ("answer yes");

@@ -38,5 +38,11 @@ public class GameOverDialogTest : GameTest
 		Assert.False (IsShown ("nextLevelGameOverDlg"));
 		Wait (0.1f);
 		Assert.Equal ("Game over", TextOf ("game_over_title"));
+
+		Host.mServer.Stop (); // no connection; the next test's Host.Start starts the server again
+		GameOverHandler.GetInstance ().showGameOverDialog (9, 5, "Bob");
+		Wait (0.1f);
+		Assert.Equal ("Best score : 42", TextOf ("global_top_score"));
+		Assert.Empty (Debug.mErrors);
 	}
 }

@@ -64,7 +64,7 @@ public class MainMenuTest : GameTest
 		string lShare = LastShown ("Share: ");
 		Assert.StartsWith ("Share: Game for You | ", lShare);
 		Assert.Contains (" Coin Spinner.", lShare);
-		Assert.EndsWith ("market://details?id=com.example.coinspinner", lShare);
+		Assert.EndsWith (". https://play.google.com/store/apps/details?id=com.example.coinspinner", lShare);
 		Do ("click FacebookButton");
 		Assert.Equal ("Open url: https://www.facebook.com/examplegamestudio/", LastShown ("Open url"));
 		Do ("click RateUsButton");

@@ -51,7 +51,7 @@ public class PhoneUtilitiesTest : GameTest
 		Assert.Equal ("Coin Spinner", ElnonorUtilityAndroid.GetGameName ());
 		ElnonorUtilityAndroid.ShareApUrl (GameObject.Find ("MainMenuCanvas").GetComponent<MainMenuButtonsHandler> ());
 		Engine.Frame ();
-		Assert.Equal ("Share: Game for You | Hi! sharing you awesome game Coin Spinner. https://market://details?id=com.example.coinspinner",
+		Assert.Equal ("Share: Game for You | Hi! sharing you awesome game Coin Spinner. https://play.google.com/store/apps/details?id=com.example.coinspinner",
 			LastShown ("Share"));
 	}
 }

@@ -13,12 +13,19 @@ public class RateUsTest : GameTest
 	private RateUsHandler Dialog ()
 	{
 		ToMenu ();
+		Due ();
 		GameObject lCanvas = new GameObject ("RateUsCanvas", typeof (RateUsHandler));
 		foreach (string lName in new string[] { "FeedbackButton", "RemindMeLetter", "tap_Smiley_to_rate_us" })
 			new GameObject (lName, typeof (Text)).transform.SetParent (lCanvas.transform);
 		RateUsHandler._mRateUsEvent += e => mEvents.Add (e);
 		Engine.Frame ();
 		return RateUsHandler.GetInstance ();
+	}
+
+	// A session in which the dialog is due: every other one.
+	private static void Due ()
+	{
+		PlayerPrefs.SetInt ("rate_us_counter", 2);
 	}
 
 	[Fact]
@@ -34,6 +41,14 @@ public class RateUsTest : GameTest
 		Do ("escape");
 		Assert.False (IsShown ("RateUsCanvas"));
 		Assert.Equal (new[] { RateUsHandler.ERateUsHandler.EDialogExit }, mEvents);
+
+		Due ();
+		lDialog.showRateUsDialog ();
+		lDialog.HandleRateUsDialog (5);
+		Due ();
+		lDialog.showRateUsDialog ();
+		Assert.False (IsShown ("RateUsCanvas"));
+		Assert.Equal (Enumerable.Repeat (RateUsHandler.ERateUsHandler.EDialogExit, 3), mEvents);
 	}
 
 	[Fact]
@@ -44,6 +59,8 @@ public class RateUsTest : GameTest
 		string lStore = "Open url: market://details?id=com.example.coinspinner";
 		string[] lSent = { lMail, lMail, lMail, lStore, lStore, lMail, null };
 		for (int i = 0; i < lSent.Length; i++) {
+			PlayerPrefs.SetInt ("rate_us_status", 1);
+			Due ();
 			lDialog.showRateUsDialog ();
 			int lShown = Phone.mShown.Count;
 			lDialog.HandleRateUsDialog (i + 1);

@@ -91,7 +91,7 @@ public class GameOverHandler : MonoBehaviour
 	public void TextLoaded(string aText) 
 	{
 		aText = aText.Replace("<br/>", "#");
-		if(aText.Length > 3) 
+		if(aText.Length > 3 && aText.Split('#').Length > 2) 
 		{
 			string[] lString = aText.Split('#');
 			mGlobalPlayerName = lString[0];

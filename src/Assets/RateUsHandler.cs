@@ -144,6 +144,6 @@ public class RateUsHandler : MonoBehaviour {
 			PlayerPrefs.SetInt(RATE_US_SHOW_COUNTER_PREFEB,counter);
 		}
 
-		return true;
+		return canshow;
 	}
 }

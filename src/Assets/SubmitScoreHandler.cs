@@ -118,6 +118,7 @@ public class SubmitScoreHandler : MonoBehaviour {
 		case (int)EButtonIds.ECountrySelect:
 			{
 				mCountryListObj = CountryListHandler.GetInstance();
+				mCountryListObj._mEventCountryList -= new CountryListHandler.selectedCountry(countrySelected);
 				mCountryListObj._mEventCountryList += new CountryListHandler.selectedCountry(countrySelected);
 				mCountryListObj.showCountryList();
 
@@ -212,6 +213,7 @@ public class SubmitScoreHandler : MonoBehaviour {
 
 	public void handleDialogButtons ( bool aPostiveOrNegative )
 	{
+		ElnonorDialogHandler.getInstance()._mDialogEvent -= new ElnonorDialogHandler.dialogHandler(handleDialogButtons);
 		if(_mSumbitScoreExitEvent!=null)
 		{
 			_mSumbitScoreExitEvent();
@@ -230,19 +232,16 @@ public class SubmitScoreHandler : MonoBehaviour {
 		ElnonorDialogHandler.getInstance()._mDialogEvent += new ElnonorDialogHandler.dialogHandler(handleDialogButtons);
 		AlertHandlerPlugin.GetInstance ().cancelProgressBar ();
 		
-		string dialogHeaderMsg = LanguageLoader.get_translation_by_key("connection_failure" ,"Unable to establish connection! Please try later...");
+		string dialogHeaderMsg = LanguageLoader.get_translation_by_key("note" , "Note");
         _AlertMessege = LanguageLoader.get_translation_by_key("connection_failure" , "Unable to establish connection! Please try later...");
 
-		if(str!=null)
+		string[] toks = str == null || str.Length < 5 ? new string[0] : str.Remove(str.Length-5).Split('#');
+		int pos;
+		if(toks.Length >= 4 && int.TryParse(toks[3], out pos))
 		{
-			str = str.Remove(str.Length-5);
-			
-			string[] toks = str.Split('#');
-			
 			string playerName = toks[0];
 			string playerCountry = toks[1];
 			string playerScore = toks[2];
-			string playerPosition = toks[3];
 
             if (playerName.Length > 7)
             {
@@ -253,7 +252,6 @@ public class SubmitScoreHandler : MonoBehaviour {
                 playerCountry = playerCountry.Substring(0, 15) + "..";
             }
 
-            int pos = int.Parse(playerPosition);
 			if(pos==1)
 			{
 				dialogHeaderMsg = LanguageLoader.get_translation_by_key("congratulations" , "Congratulations !");
@@ -271,7 +269,7 @@ public class SubmitScoreHandler : MonoBehaviour {
 		}
 
 		mIsRefetchData = true;
-		ElnonorDialogHandler.getInstance().showAlertDialogOneButton(LanguageLoader.get_translation_by_key("Ok" , "ok"), LanguageLoader.get_translation_by_key("note" , "Note"), _AlertMessege);
+		ElnonorDialogHandler.getInstance().showAlertDialogOneButton(LanguageLoader.get_translation_by_key("Ok" , "ok"), dialogHeaderMsg, _AlertMessege);
 	}
 
 

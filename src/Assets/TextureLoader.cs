@@ -172,6 +172,7 @@ public class TextureLoader : MonoBehaviour
 			mLoadedTexture = null;
 			
 		}
+		www.Dispose();
 		if(mTextureLoadEvent!=null && mLoadedTexture!=null && mLoadedTexture.width >30)
 		{
 			mTextureLoadEvent(mLoadedTexture);

@@ -15,6 +15,9 @@ public class AlertDialogHandler : MonoBehaviour {
 		AndroidJavaObject playerActivity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
 		AndroidJavaObject serviceHandlerObject = new AndroidJavaObject("com.outsource.utility.AlertDialogHandler");
         serviceHandlerObject.Call("showAlertDialogTwoButton", playerActivity, new AlertDialogCallback(),aPositiveButtonTitle,aNegativeButtonTitle,aAlertTitle,aAlertMsg);
+		serviceHandlerObject.Dispose();
+		playerActivity.Dispose();
+		playerClass.Dispose();
 	}
 	
 	class AlertDialogCallback : AndroidJavaProxy
@@ -31,7 +34,10 @@ public class AlertDialogHandler : MonoBehaviour {
 		
 		public void negativeButtonClicked()
 		{
-			AlertDialogHandler._AlertDialogEvent(NO);
+			if(AlertDialogHandler._AlertDialogEvent!=null)
+			{
+				AlertDialogHandler._AlertDialogEvent(NO);
+			}
 		}
 	}
 	

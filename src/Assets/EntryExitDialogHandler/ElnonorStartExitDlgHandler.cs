@@ -93,6 +93,7 @@ public class ElnonorStartExitDlgHandler : MonoBehaviour
 		}
 
 		lRawImage. sprite = Sprite.Create (lTexture, new Rect (0f, 0f, lTexture.width, lTexture.height),new Vector2(0.5f,0.5f));
+		mTextureLoader.mTextureLoadEvent -= new TextureLoader.TextureLoaded(TextureLoaded);
 		mTextureLoader.mTextureLoadEvent += new TextureLoader.TextureLoaded(TextureLoaded);
 	}
 

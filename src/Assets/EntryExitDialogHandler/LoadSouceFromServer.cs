@@ -56,7 +56,7 @@ public class LoadImageFromServer {
 		}
 		
 			
-		
+		www.Dispose();
 		if(_mTextureLoaderEvent != null)
 		{
 			_mTextureLoaderEvent(texture);

@@ -23,7 +23,7 @@ public class XmlParser : MonoBehaviour
         AndroidJavaClass jc = new AndroidJavaClass("com.outsource.alerthandler.UtilityHandler");
         AndroidJavaObject jo = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler");
         AndroidJavaObject javaClass = jo.Call<AndroidJavaObject>("getTagArray");
-        if (javaClass.GetRawObject().ToInt32() != 0)
+        if (javaClass.GetRawObject() != IntPtr.Zero)
         {
             string[] jniArray = AndroidJNIHelper.ConvertFromJNIArray<string[]>(javaClass.GetRawObject());
             foreach (string value in jniArray)
@@ -36,6 +36,7 @@ public class XmlParser : MonoBehaviour
         }
         javaClass.Dispose();
         jc.Dispose();
+        jo.Dispose();
 
         return arrayList;
     }
@@ -45,7 +46,7 @@ public class XmlParser : MonoBehaviour
         AndroidJavaClass jc = new AndroidJavaClass("com.outsource.alerthandler.UtilityHandler");
         AndroidJavaObject jo = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler");
         AndroidJavaObject javaClass = jo.Call<AndroidJavaObject>("getValueArray");
-        if (javaClass.GetRawObject().ToInt32() != 0)
+        if (javaClass.GetRawObject() != IntPtr.Zero)
         {
             string[] jniArray = AndroidJNIHelper.ConvertFromJNIArray<string[]>(javaClass.GetRawObject());
             foreach (string value in jniArray)
@@ -58,6 +59,7 @@ public class XmlParser : MonoBehaviour
         }
         javaClass.Dispose();
         jc.Dispose();
+        jo.Dispose();
 
         return arrayList;
     }

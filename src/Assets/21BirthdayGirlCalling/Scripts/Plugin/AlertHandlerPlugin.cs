@@ -37,8 +37,14 @@ public class AlertHandlerPlugin : MonoBehaviour
     public ArrayList GetArrayList1()
     {
         using (AndroidJavaObject x = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler"))
+        using (AndroidJavaObject list = x.Call<AndroidJavaObject>("GetArrayList"))
         {
-            return x.Call<ArrayList>("GetArrayList");
+            ArrayList arrayList = new ArrayList();
+            for (int i = 0; i < list.Call<int>("size"); i++)
+            {
+                arrayList.Add(list.Call<AndroidJavaObject>("get", i).Call<string>("toString"));
+            }
+            return arrayList;
         }
     }
 
@@ -97,7 +103,7 @@ public class AlertHandlerPlugin : MonoBehaviour
         AndroidJavaClass jc = new AndroidJavaClass("com.outsource.alerthandler.UtilityHandler");
         AndroidJavaObject jo = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler");
         AndroidJavaObject javaClass = jo.Call<AndroidJavaObject>("GetData1");
-        if (javaClass.GetRawObject().ToInt32() != 0)
+        if (javaClass.GetRawObject() != IntPtr.Zero)
         {
             string[] jniArray = AndroidJNIHelper.ConvertFromJNIArray<string[]>(javaClass.GetRawObject());
             foreach (string value in jniArray)
@@ -111,6 +117,7 @@ public class AlertHandlerPlugin : MonoBehaviour
         }
         javaClass.Dispose();
         jc.Dispose();
+        jo.Dispose();
 
         return arrayList;
     }
@@ -182,7 +189,7 @@ public class AlertHandlerPlugin : MonoBehaviour
         AndroidJavaClass jc = new AndroidJavaClass("com.outsource.alerthandler.UtilityHandler");
         AndroidJavaObject jo = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler");
         AndroidJavaObject javaClass = jo.Call<AndroidJavaObject>("GetshuffledArray", aTotalElements);
-        if (javaClass.GetRawObject().ToInt32() != 0)
+        if (javaClass.GetRawObject() != IntPtr.Zero)
         {
             string[] jniArray = AndroidJNIHelper.ConvertFromJNIArray<string[]>(javaClass.GetRawObject());
             foreach (string value in jniArray)
@@ -196,6 +203,7 @@ public class AlertHandlerPlugin : MonoBehaviour
         }
         javaClass.Dispose();
         jc.Dispose();
+        jo.Dispose();
 
         return arrayList;
     }
@@ -231,7 +239,7 @@ public class AlertHandlerPlugin : MonoBehaviour
     public IEnumerator ShareAppUrlHandler()
     {
         string subject = "Game for You";
-        string body = "Hi! sharing you awesome game " + ElnonorUtilityAndroid.GetGameName() + ". https://market://details?id=" + ElnonorUtilityAndroid.GetPackageName();
+        string body = "Hi! sharing you awesome game " + ElnonorUtilityAndroid.GetGameName() + ". https://play.google.com/store/apps/details?id=" + ElnonorUtilityAndroid.GetPackageName();
         yield return new WaitForSeconds(0.5f);
         if (!Application.isEditor)
         {
