@@ -15,6 +15,8 @@ public class ManVsMachineTest : GameTest
 		Assert.False (HandleGameLevel.mIsSpinnerRotate);
 		Wait (1.1f);
 		Assert.Equal ("YOUR TURN", TextOf ("change_turn"));
+		Do ("tap 470 400"); // on the speed slider's strip: still the player's turn
+		Assert.True (HandleGameLevel.mIsFirstPlayer);
 		Assert.Equal ("YOU WIN", PlayUntilOver (true));
 		Assert.Equal ("02/02", TextOf ("first_coin_text"));
 		Assert.Equal ("01/02", TextOf ("second_coin_text"));

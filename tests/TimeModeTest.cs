@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class TimeModeTest : GameTest
@@ -20,5 +21,20 @@ public class TimeModeTest : GameTest
 		Assert.Equal ("TIME OVER", TextOf ("Animation_Text"));
 		Wait (1f);
 		Assert.Equal ("Game Over", TextOf ("GameOverText"));
+	}
+
+	[Fact]
+	public void TheTargetReachedInTheLastSecondWins ()
+	{
+		ToMenu ();
+		ToGame ("TimeToggle");
+		StartLevel ();
+		TapWhen (true);
+		while (HandleGameLevel.mTargetTimeInSeconds > 0)
+			Engine.Frame ();
+		TapWhen (true);
+		Assert.Equal ("00:00:01", TextOf ("timer_text"));
+		Wait (0.1f);
+		Assert.Equal ("YOU WIN", TextOf ("Animation_Text"));
 	}
 }

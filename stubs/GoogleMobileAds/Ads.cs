@@ -1,5 +1,6 @@
 // Stand-in for Google's Mobile Ads SDK (GoogleMobileAds.Api): there is no ad network here, so every
 // load ends in AdFailedToLoad with a message, a moment after the request, and nothing is ever loaded.
+// A destroyed interstitial raises no more events, as the SDK's Destroy releases the ad.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -40,6 +41,7 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> AdClosing;
 		public event EventHandler<EventArgs> AdClosed;
 		public event EventHandler<EventArgs> AdLeftApplication;
+		private bool mIsDestroyed;
 
 		public InterstitialAd (string aAdUnitId)
 		{
@@ -47,7 +49,7 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd (AdRequest aRequest)
 		{
-			AdNetwork.Fail (this, (s, e) => { if (AdFailedToLoad != null) AdFailedToLoad (s, e); });
+			AdNetwork.Fail (this, (s, e) => { if (!mIsDestroyed && AdFailedToLoad != null) AdFailedToLoad (s, e); });
 		}
 
 		public bool IsLoaded ()
@@ -61,6 +63,7 @@ namespace GoogleMobileAds.Api
 
 		public void Destroy ()
 		{
+			mIsDestroyed = true;
 		}
 	}
 

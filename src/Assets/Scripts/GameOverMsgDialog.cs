@@ -52,6 +52,7 @@ public class GameOverMsgDialog : MonoBehaviour
 
 	public void AdClosed ()
 	{
+		RequestElnonorAdsFull._mClosedAd -= AdClosed;
 		RequestElnonorAdsFull.mIsShowingAd = false;
 		if (mAnimationCompletedDelegate1 != null) {
 			mAnimationCompletedDelegate1 ();	

@@ -85,12 +85,12 @@ using System;
 		{
 			bool lValue = true;
 			GameObject.Find("ManVsMachineToggle").GetComponent<Toggle>().isOn = lValue;
-			mTimeToggleButton = lValue;
+			mManVsMachineToggleButton = lValue;
 		}else if(GamePlay.GetTurnStatus().Equals("Double")) 
 		{
 			bool lValue = true;
 			GameObject.Find("DoublePlayerToggle").GetComponent<Toggle>().isOn = lValue;
-			mTimeToggleButton = lValue;
+			mDoublePlayerToggleButton = lValue;
 		}
 		
 		RequestElnonorAdsFull.GetInstance().ShowBannerAds(true);

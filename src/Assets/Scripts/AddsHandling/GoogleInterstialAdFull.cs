@@ -8,6 +8,8 @@ public class GoogleInterstialAdFull
 
 	public void RequestGoogleAdd ()
 	{
+		if (mInterstitial != null)
+			mInterstitial.Destroy ();
 		mInterstitial = new InterstitialAd (InitializeAddHandler._FullScreenGoogleId);
 		mInterstitial.AdLoaded += HandleInterstitialLoaded;
 		mInterstitial.AdFailedToLoad += HandleInterstitialFailedToLoad;

@@ -107,6 +107,7 @@ public class GoogleInterstitialAd : MonoBehaviour, GoogleCallBack
 	{
         LoadingProgress._isProgressRuning = false;
         _isAddLoaded = true;
+        ShowInterstitial();
 		print("HandleInterstitialLoaded event received.");
 	}
 
@@ -115,6 +116,7 @@ public class GoogleInterstitialAd : MonoBehaviour, GoogleCallBack
 	{
 		print("HandleInterstitialFailedToLoad event received with message: "
 			+ args.Message);
+        ExitWrapperAdd();
 	}
 
 	// Called when an ad is shown.

@@ -48,7 +48,7 @@ public class LoadingScreen : MonoBehaviour {
 		while (true) 
 		{
 			mCounter++;
-			AlertHandlerPlugin.GetInstance().showMsg(mCounter+"");
+			Debug.Log(mCounter+"");
 			if(mCounter>10)
 				mCounter=0;
 			

@@ -20,6 +20,7 @@ public class LoadingScriptOnAdd : MonoBehaviour {
 	public static bool _isLaodingScene = false;
 	private bool _isSceneThis =false;
 	private int mCounter=0;
+	private int mFrameCounter=0;
 	private System.Collections.IEnumerator mEnumerator;
 	void Start ()
 	{		
@@ -43,7 +44,7 @@ public class LoadingScriptOnAdd : MonoBehaviour {
 
 	void FixedUpdate ()
 	{
-		if (mCounter % 20 == 0)
+		if (++mFrameCounter % 20 == 0)
 			mCounter++;
 		
 		if (mCounter > 10)

@@ -140,13 +140,13 @@ public class HandleGameLevel : MonoBehaviour {
 			ChangePlayerTurnImage ("first_Image", "second_Image", "playGame/man_machine/man_green", "playGame/man_machine/computer_red", true, false);
 			GameObject.Find ("change_turn").GetComponent<Text> ().text = "YOUR TURN";
 			if (Input.touchCount > 0) {
-				mIsFirstPlayer = false;
-				mIsSecondPlayerTurn = false;
 				Touch touch = Input.GetTouch(0);
 				mTouchPosX = touch.position.x;
 				if (mTouchPosX > ((92 * Screen.width) / 100)) {
 					return;
 				}
+				mIsFirstPlayer = false;
+				mIsSecondPlayerTurn = false;
 				GameObject.Find ("AudioSourceForEvents").GetComponent<AudioPlayerHandler> ().StopMusic ();
 				mIsSpinnerRotate = false;
 				mArrowPosX = GameObject.Find ("arrow_image").transform.position.x;
@@ -561,6 +561,7 @@ public class HandleGameLevel : MonoBehaviour {
 	}
 
 	public void AnimationComplete () {
+		GameOverMsgDialog.mAnimationCompletedDelegate1 -= new GameOverMsgDialog.AnimationCompletedDelgate(AnimationComplete);
 		GameOverMsgDialog.HideDialog ();
 		if (mLevelComp) {
 			mLevelComp = false;
@@ -570,21 +571,21 @@ public class HandleGameLevel : MonoBehaviour {
 	
 	private bool IsLevelPass () {
 		if (ToggleButtonHandler.mCurrentActiveMode == ToggleButtonHandler.EActiveModes.EManVsMachineMode) {
-			if (mFirstCoinCount == mTargetCoins && mSecondCoinCount != mTargetCoins && mTargetTimeInSeconds >= 1) {
+			if (mFirstCoinCount == mTargetCoins && mSecondCoinCount != mTargetCoins && mTargetTimeInSeconds >= 0) {
 				return true;
 			}
 			return false;
 		} else if (ToggleButtonHandler.mCurrentActiveMode == ToggleButtonHandler.EActiveModes.EDoublePlayMode) {
-			if (mFirstCoinCount == mTargetCoins && mSecondCoinCount == mTargetCoins && mTargetTimeInSeconds >= 1) {
+			if (mFirstCoinCount == mTargetCoins && mSecondCoinCount == mTargetCoins && mTargetTimeInSeconds >= 0) {
 				return true;
-			} else if (mFirstCoinCount == mTargetCoins && mSecondCoinCount != mTargetCoins && mTargetTimeInSeconds >= 1) {
+			} else if (mFirstCoinCount == mTargetCoins && mSecondCoinCount != mTargetCoins && mTargetTimeInSeconds >= 0) {
 				return true;
-			} else if (mFirstCoinCount != mTargetCoins && mSecondCoinCount == mTargetCoins && mTargetTimeInSeconds >= 1) {
+			} else if (mFirstCoinCount != mTargetCoins && mSecondCoinCount == mTargetCoins && mTargetTimeInSeconds >= 0) {
 				return true;
 			}
 			return false;
 		} else if (ToggleButtonHandler.mCurrentActiveMode == ToggleButtonHandler.EActiveModes.ETimeMode) {
-			if (mFirstCoinCount == mTargetCoins && mTargetTimeInSeconds >= 1) {
+			if (mFirstCoinCount == mTargetCoins && mTargetTimeInSeconds >= 0) {
 				if (mLifeCount == GamePlay.GetClassicLife() || mLifeCount != GamePlay.GetClassicLife()) {
 					return true;
 				}
@@ -603,7 +604,7 @@ public class HandleGameLevel : MonoBehaviour {
 		if (ToggleButtonHandler.mCurrentActiveMode == ToggleButtonHandler.EActiveModes.EManVsMachineMode) {
 			if (mFirstCoinCount != mTargetCoins && mSecondCoinCount != mTargetCoins && mTargetTimeInSeconds == -1) {
 				return true;
-			} else if (mFirstCoinCount != mTargetCoins && mSecondCoinCount == mTargetCoins && mTargetTimeInSeconds >= 1) {
+			} else if (mFirstCoinCount != mTargetCoins && mSecondCoinCount == mTargetCoins && mTargetTimeInSeconds >= 0) {
 				return true;
 			} else if (mFirstCoinCount != mTargetCoins && mSecondCoinCount == mTargetCoins && mTargetTimeInSeconds == -1) {
 				return true;
