@@ -42,7 +42,10 @@ public class AlertHandlerPlugin : MonoBehaviour
             ArrayList arrayList = new ArrayList();
             for (int i = 0; i < list.Call<int>("size"); i++)
             {
-                arrayList.Add(list.Call<AndroidJavaObject>("get", i).Call<string>("toString"));
+                using (AndroidJavaObject item = list.Call<AndroidJavaObject>("get", i))
+                {
+                    arrayList.Add(item.Call<string>("toString"));
+                }
             }
             return arrayList;
         }
