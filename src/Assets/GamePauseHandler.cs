@@ -29,8 +29,8 @@ public class GamePauseHandler : MonoBehaviour
 	public void TextureLoaded(Texture2D aTexture) 
 	{
 		GameObject mAds = GameObject.Find("advertisement");
-		Image texture = mAds.GetComponent<Image>();
-		texture.sprite = Sprite.Create(aTexture, new Rect(0, 0, aTexture.width, aTexture.height), new Vector2(0.5f, 0.5f));
+		Image image = mAds.GetComponent<Image>();
+		image.sprite = Sprite.Create(aTexture, new Rect(0, 0, aTexture.width, aTexture.height), new Vector2(0.5f, 0.5f));
 	}
 
 	public void showGamePauseDialog() 
@@ -43,7 +43,7 @@ public class GamePauseHandler : MonoBehaviour
 	void loadTexture() 
 	{
 		GameObject mAds = GameObject.Find("advertisement");
-		Image texture = mAds.GetComponent<Image>();
+		Image image = mAds.GetComponent<Image>();
 		GameObject lTextureLoaderObject = GameObject.FindGameObjectWithTag("textureloadertag");
 		TextureLoader loader = lTextureLoaderObject.GetComponent<TextureLoader>();
 		Texture2D mTempTexture = loader.GetElnonorAdvertisemetTexture();
@@ -51,7 +51,7 @@ public class GamePauseHandler : MonoBehaviour
 		{
 			mTempTexture = Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D;
 		}
-		texture.sprite = Sprite.Create(mTempTexture, new Rect(0, 0, mTempTexture.width, mTempTexture.height), new Vector2(0.5f, 0.5f));
+		image.sprite = Sprite.Create(mTempTexture, new Rect(0, 0, mTempTexture.width, mTempTexture.height), new Vector2(0.5f, 0.5f));
 		loader.mTextureLoadEvent += TextureLoaded;
 	}
 

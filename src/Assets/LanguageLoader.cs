@@ -94,7 +94,7 @@ public class LanguageLoader : MonoBehaviour
 	private void Start()
 	{
 		DontDestroyOnLoad (gameObject);
-		LoadInternationalizationLanguage2 ();
+		LoadInternationalizationLanguage ();
 	}
 
 	public static string getCountryName()
@@ -102,7 +102,7 @@ public class LanguageLoader : MonoBehaviour
 		return PlayerPrefs.GetString("language_selected","english");
 	}
 	
-	public static void LoadInternationalizationLanguage2()
+	public static void LoadInternationalizationLanguage()
 	{
 		LoadTagArray();
 		mIsLangLoaded = true;

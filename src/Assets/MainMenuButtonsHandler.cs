@@ -160,15 +160,15 @@ public class MainMenuButtonsHandler : MonoBehaviour
 			RequestElnonorAdsFull.GetInstance().HideBannerAd();
 			ScoreModuleHandler.mDialogLeaderBoard.SetActive(true);
 			
-			Texture2D tempTime = new Texture2D(1,1);
+			Texture2D tempClassic = new Texture2D(1,1);
 			Texture2D tempTimeGreen = new Texture2D(1, 1);
 			tempTimeGreen.SetPixel(0,0, Color.green);
 			tempTimeGreen.Apply();
 			GameObject.Find("TimeMode").GetComponent<Button>().image.sprite = Sprite.Create(tempTimeGreen, new Rect(0, 0, tempTimeGreen.width, tempTimeGreen.height), new Vector2(0.5f, 0.5f));
 			
-			tempTime.SetPixel(0,0, Color.white);
-			tempTime.Apply();
-			GameObject.Find("ClassicMode").GetComponent<Button>().image.sprite = Sprite.Create(tempTime  , new Rect(0, 0, tempTime.width, tempTime.height), new Vector2(0.5f, 0.5f));
+			tempClassic.SetPixel(0,0, Color.white);
+			tempClassic.Apply();
+			GameObject.Find("ClassicMode").GetComponent<Button>().image.sprite = Sprite.Create(tempClassic  , new Rect(0, 0, tempClassic.width, tempClassic.height), new Vector2(0.5f, 0.5f));
 			
 			GameObject.Find("LeaderBoardDlg").GetComponent<ScoreModuleHandler>().showScoreScreen("Spinner_Game_Time");
 			Debug.Log("You have selected "+aButtonId);

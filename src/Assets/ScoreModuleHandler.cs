@@ -76,10 +76,10 @@ public class ScoreModuleHandler : MonoBehaviour {
                 }
             }
 
-            string font = GameObject.Find("ScoreBoardPlayer" + ScoreModuleHandler.mCounterForFlag).GetComponentsInChildren<UnityEngine.UI.Text>()[1].text;
+            string countryName = GameObject.Find("ScoreBoardPlayer" + ScoreModuleHandler.mCounterForFlag).GetComponentsInChildren<UnityEngine.UI.Text>()[1].text;
             LoadTextFromServer server = new LoadTextFromServer();
             server._mTextLoaderEvent2 += new LoadTextFromServer.TextureLoaderDelegate(LoadedCountryFlagUrl);
-            server.StartTextLoading("http://www.scores.example/CountryFlag/Getflag.aspx?country=" + font.Replace(' ', '_'), this);
+            server.StartTextLoading("http://www.scores.example/CountryFlag/Getflag.aspx?country=" + countryName.Replace(' ', '_'), this);
 
         }
         catch (System.Exception) {
@@ -99,18 +99,17 @@ public class ScoreModuleHandler : MonoBehaviour {
 		try
         {
             UnityEngine.UI.Image flagImage = GameObject.Find("ScoreBoardPlayer" + ScoreModuleHandler.mCounterForFlag).GetComponentsInChildren<UnityEngine.UI.Image>()[1];
-            Texture2D flagTexture = aTexture;
-            if (flagTexture != null)
+            if (aTexture != null)
             {
-                flagImage.sprite = Sprite.Create(flagTexture, new Rect(0, 0, flagTexture.width, flagTexture.height), new Vector2(0.5f, 0.5f));
+                flagImage.sprite = Sprite.Create(aTexture, new Rect(0, 0, aTexture.width, aTexture.height), new Vector2(0.5f, 0.5f));
             }
             mCounterForFlag++;
             if (mCounterForFlag <= 10)
             {
-                string font = GameObject.Find("ScoreBoardPlayer" + ScoreModuleHandler.mCounterForFlag).GetComponentsInChildren<UnityEngine.UI.Text>()[1].text;
+                string countryName = GameObject.Find("ScoreBoardPlayer" + ScoreModuleHandler.mCounterForFlag).GetComponentsInChildren<UnityEngine.UI.Text>()[1].text;
                 LoadTextFromServer server = new LoadTextFromServer();
                 server._mTextLoaderEvent += new LoadTextFromServer.TextureLoaderDelegate(LoadedCountryFlagUrl);
-                server.StartTextLoading("http://www.scores.example/CountryFlag/Getflag.aspx?country=" + font.Replace(' ', '_'), this);
+                server.StartTextLoading("http://www.scores.example/CountryFlag/Getflag.aspx?country=" + countryName.Replace(' ', '_'), this);
 
             }
         }catch(System.Exception)
@@ -183,36 +182,36 @@ public class ScoreModuleHandler : MonoBehaviour {
 
 	public void ButtonHandler ( int aButtonId)
 	{
-		Texture2D texture = new Texture2D (1, 1);
-		Texture2D texture1 = new Texture2D (1, 1);
+		Texture2D timeTexture = new Texture2D (1, 1);
+		Texture2D classicTexture = new Texture2D (1, 1);
 
 		if (aButtonId == BUTTON_CLASSIC) 
 		{
 
-			texture.SetPixel (0,0, Color.white);
-			texture.Apply ();
+			timeTexture.SetPixel (0,0, Color.white);
+			timeTexture.Apply ();
 			
-			GameObject.Find ("TimeMode").GetComponent<UnityEngine.UI.Button>().image.sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
+			GameObject.Find ("TimeMode").GetComponent<UnityEngine.UI.Button>().image.sprite = Sprite.Create (timeTexture, new Rect (0, 0, timeTexture.width, timeTexture.height), new Vector2 (0.5f, 0.5f));
 			
-			texture1.SetPixel (0, 0, Color.green);
-			texture1.Apply ();
+			classicTexture.SetPixel (0, 0, Color.green);
+			classicTexture.Apply ();
 			
-			GameObject.Find ("ClassicMode").GetComponent<UnityEngine.UI.Button>().image.sprite = Sprite.Create (texture1, new Rect (0, 0,texture1.width, texture1.height), new Vector2 (0.5f, 0.5f));
+			GameObject.Find ("ClassicMode").GetComponent<UnityEngine.UI.Button>().image.sprite = Sprite.Create (classicTexture, new Rect (0, 0,classicTexture.width, classicTexture.height), new Vector2 (0.5f, 0.5f));
 			
 			showScoreScreen ("Spinner_Game_Classic");
 		}
 
 		if( aButtonId == BUTTON_TIME)
 		{
-			texture.SetPixel (0,0, Color.green);
-			texture.Apply ();
+			timeTexture.SetPixel (0,0, Color.green);
+			timeTexture.Apply ();
 			
-			GameObject.Find ("TimeMode").GetComponent<UnityEngine.UI.Button>().image.sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
+			GameObject.Find ("TimeMode").GetComponent<UnityEngine.UI.Button>().image.sprite = Sprite.Create (timeTexture, new Rect (0, 0, timeTexture.width, timeTexture.height), new Vector2 (0.5f, 0.5f));
 			
-			texture1.SetPixel (0, 0, Color.white);
-			texture1.Apply ();
+			classicTexture.SetPixel (0, 0, Color.white);
+			classicTexture.Apply ();
 			
-			GameObject.Find ("ClassicMode").GetComponent<UnityEngine.UI.Button>().image.sprite = Sprite.Create (texture1, new Rect (0, 0,texture1.width, texture1.height), new Vector2 (0.5f, 0.5f));		
+			GameObject.Find ("ClassicMode").GetComponent<UnityEngine.UI.Button>().image.sprite = Sprite.Create (classicTexture, new Rect (0, 0,classicTexture.width, classicTexture.height), new Vector2 (0.5f, 0.5f));		
 			showScoreScreen ("Spinner_Game_Time");
 		}
 	}

@@ -157,8 +157,8 @@ public class ElnonorStartExitDlgHandler : MonoBehaviour
 			{
 			case 1:
 				mEntryExitDialog.SetActive(false);
-				GameObject lTextureLoader1 = GameObject.FindGameObjectWithTag("textureloadertag");
-				lTextureLoader1.GetComponent<TextureLoader>().OpenUrlOnClick();
+				GameObject lTextureLoader = GameObject.FindGameObjectWithTag("textureloadertag");
+				lTextureLoader.GetComponent<TextureLoader>().OpenUrlOnClick();
 				break;
 			case 2:
 				mEntryExitDialog.SetActive(false);
@@ -169,8 +169,8 @@ public class ElnonorStartExitDlgHandler : MonoBehaviour
 			case 3:
 				mEntryExitDialog.SetActive(false);
 				mExitDialogEvent(false);
-				GameObject lTextureLoader22 = GameObject.FindGameObjectWithTag("textureloadertag");
-				lTextureLoader22.GetComponent<TextureLoader>().reloadTexture();
+				GameObject lTextureLoader3 = GameObject.FindGameObjectWithTag("textureloadertag");
+				lTextureLoader3.GetComponent<TextureLoader>().reloadTexture();
 				break;
 				
 				

@@ -109,6 +109,6 @@ public class LanguageSelectionDlg : MonoBehaviour
 		}
 				LanguageLoader.mIsLangLoaded = false;
 				mLanguageSelectionDlg.SetActive(false);
-				LanguageLoader.LoadInternationalizationLanguage2();
+				LanguageLoader.LoadInternationalizationLanguage();
 	}
 }

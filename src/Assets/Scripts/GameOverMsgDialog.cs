@@ -5,7 +5,7 @@ public class GameOverMsgDialog : MonoBehaviour
 
 	public delegate void AnimationCompletedDelgate ();
 
-	public static event AnimationCompletedDelgate mAnimationCompletedDelegate1;
+	public static event AnimationCompletedDelgate mAnimationCompletedDelegate;
 	private static GameObject mGameObject = null;
 	public static GameOverMsgDialog mInstance;
 
@@ -54,8 +54,8 @@ public class GameOverMsgDialog : MonoBehaviour
 	{
 		RequestElnonorAdsFull._mClosedAd -= AdClosed;
 		RequestElnonorAdsFull.mIsShowingAd = false;
-		if (mAnimationCompletedDelegate1 != null) {
-			mAnimationCompletedDelegate1 ();	
+		if (mAnimationCompletedDelegate != null) {
+			mAnimationCompletedDelegate ();	
 		}
 
 	}
@@ -71,8 +71,8 @@ public class GameOverMsgDialog : MonoBehaviour
 			RequestElnonorAdsFull.GetInstance ().ShowInterstitial ();
 		}else{
 			
-			if (mAnimationCompletedDelegate1 != null && !RequestElnonorAdsFull.mIsShowingAd) {
-				mAnimationCompletedDelegate1 ();	
+			if (mAnimationCompletedDelegate != null && !RequestElnonorAdsFull.mIsShowingAd) {
+				mAnimationCompletedDelegate ();	
 			}
 		}
 	}

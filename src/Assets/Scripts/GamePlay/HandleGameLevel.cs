@@ -469,11 +469,11 @@ public class HandleGameLevel : MonoBehaviour {
 		} else {
 			GameOverMsgDialog.GetInstance ().ShowGameOverMsg ("GAME OVER");
 		}
-		GameOverMsgDialog.mAnimationCompletedDelegate1 += new GameOverMsgDialog.AnimationCompletedDelgate(AnimationCompletedDelgateForGOver);
+		GameOverMsgDialog.mAnimationCompletedDelegate += new GameOverMsgDialog.AnimationCompletedDelgate(AnimationCompletedDelgateForGOver);
 	}
 
 	public void AnimationCompletedDelgateForGOver () {
-		GameOverMsgDialog.mAnimationCompletedDelegate1 -= new GameOverMsgDialog.AnimationCompletedDelgate(AnimationCompletedDelgateForGOver);
+		GameOverMsgDialog.mAnimationCompletedDelegate -= new GameOverMsgDialog.AnimationCompletedDelgate(AnimationCompletedDelgateForGOver);
 		GameOverMsgDialog.HideDialog ();
 		StopBgSound ();
 		if (ToggleButtonHandler.mCurrentActiveMode == ToggleButtonHandler.EActiveModes.EDoublePlayMode) {
@@ -520,17 +520,17 @@ public class HandleGameLevel : MonoBehaviour {
 		if (mFirstCoinCount == mTargetCoins) {
 			if (ToggleButtonHandler.mCurrentActiveMode == ToggleButtonHandler.EActiveModes.EManVsMachineMode) {
 				GameOverMsgDialog.GetInstance ().ShowGameOverMsg ("YOU WIN");
-				GameOverMsgDialog.mAnimationCompletedDelegate1 += new GameOverMsgDialog.AnimationCompletedDelgate(AnimationComplete);
+				GameOverMsgDialog.mAnimationCompletedDelegate += new GameOverMsgDialog.AnimationCompletedDelgate(AnimationComplete);
 			} else if (ToggleButtonHandler.mCurrentActiveMode == ToggleButtonHandler.EActiveModes.EDoublePlayMode) {
 				GameOverMsgDialog.GetInstance ().ShowGameOverMsg (GamePlay.mFirstPlayerName + " WIN");
-				GameOverMsgDialog.mAnimationCompletedDelegate1 += new GameOverMsgDialog.AnimationCompletedDelgate(AnimationComplete);
+				GameOverMsgDialog.mAnimationCompletedDelegate += new GameOverMsgDialog.AnimationCompletedDelgate(AnimationComplete);
 			} else {
 				GameOverMsgDialog.GetInstance ().ShowGameOverMsg ("YOU WIN");
-				GameOverMsgDialog.mAnimationCompletedDelegate1 += new GameOverMsgDialog.AnimationCompletedDelgate(AnimationComplete);
+				GameOverMsgDialog.mAnimationCompletedDelegate += new GameOverMsgDialog.AnimationCompletedDelgate(AnimationComplete);
 			}
 		} else if (mSecondCoinCount == mTargetCoins && ToggleButtonHandler.mCurrentActiveMode == ToggleButtonHandler.EActiveModes.EDoublePlayMode) {
 			GameOverMsgDialog.GetInstance ().ShowGameOverMsg (GamePlay.mSecondPlayerName + " WIN");
-			GameOverMsgDialog.mAnimationCompletedDelegate1 += new GameOverMsgDialog.AnimationCompletedDelgate(AnimationComplete);
+			GameOverMsgDialog.mAnimationCompletedDelegate += new GameOverMsgDialog.AnimationCompletedDelgate(AnimationComplete);
 		}
 		yield return new WaitForSeconds (0.01f);
 		StopBgSound ();
@@ -561,7 +561,7 @@ public class HandleGameLevel : MonoBehaviour {
 	}
 
 	public void AnimationComplete () {
-		GameOverMsgDialog.mAnimationCompletedDelegate1 -= new GameOverMsgDialog.AnimationCompletedDelgate(AnimationComplete);
+		GameOverMsgDialog.mAnimationCompletedDelegate -= new GameOverMsgDialog.AnimationCompletedDelgate(AnimationComplete);
 		GameOverMsgDialog.HideDialog ();
 		if (mLevelComp) {
 			mLevelComp = false;

@@ -97,7 +97,7 @@ public class XmlParser : MonoBehaviour
         using (AndroidJavaObject x = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler"))
         {
             jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            x.Call("FetchXmlAndParse", aUrl, jo, new XMlParsingCallback(),false);
+            x.Call("FetchXmlAndParse", aUrl, jo, new XmlParsingCallback(),false);
         }
 
     }
@@ -106,15 +106,15 @@ public class XmlParser : MonoBehaviour
         using (AndroidJavaObject x = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler"))
         {
             jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            x.Call("FetchXmlAndParseFromString", aData, jo, new XMlParsingCallback1(),false);
+            x.Call("FetchXmlAndParseFromString", aData, jo, new XmlLocalizationParsingCallback(),false);
         }
 
     }
 
 
-     private class XMlParsingCallback : AndroidJavaProxy
+     private class XmlParsingCallback : AndroidJavaProxy
     {
-        public XMlParsingCallback() : base("com.outsource.alerthandler.IXmlParsingCompleted") { }
+        public XmlParsingCallback() : base("com.outsource.alerthandler.IXmlParsingCompleted") { }
         public void completed()
         {
             XmlParser.GetInstance().mParsingEvent(XmlParser.GetInstance().GetTagArray(), XmlParser.GetInstance().GetValueArray());
@@ -125,9 +125,9 @@ public class XmlParser : MonoBehaviour
         }
     }
 
-     private class XMlParsingCallback1 : AndroidJavaProxy
+     private class XmlLocalizationParsingCallback : AndroidJavaProxy
      {
-         public XMlParsingCallback1() : base("com.outsource.alerthandler.IXmlParsingCompleted") { }
+         public XmlLocalizationParsingCallback() : base("com.outsource.alerthandler.IXmlParsingCompleted") { }
          public void completed()
          {
              XmlParser.GetInstanceForXmlLocalization().mParsingEvent(XmlParser.GetInstance().GetTagArray(), XmlParser.GetInstance().GetValueArray());

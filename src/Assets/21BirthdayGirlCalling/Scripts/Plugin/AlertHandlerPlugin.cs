@@ -34,7 +34,7 @@ public class AlertHandlerPlugin : MonoBehaviour
         _mRateUsDialogEvent(aStatus);
     }
 
-    public ArrayList GetArrayList1()
+    public ArrayList GetArrayList()
     {
         using (AndroidJavaObject x = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler"))
         using (AndroidJavaObject list = x.Call<AndroidJavaObject>("GetArrayList"))
@@ -67,7 +67,7 @@ public class AlertHandlerPlugin : MonoBehaviour
     {
         using (AndroidJavaObject x = new AndroidJavaObject("com.outsource.alerthandler.UtilityHandler"))
         {
-            x.CallStatic("testInterface", jo, new DateCallback());
+            x.CallStatic("testInterface", jo, new DataCallback());
         }
     }
     public void showInterface1()
@@ -312,9 +312,9 @@ public class AlertHandlerPlugin : MonoBehaviour
         GameObject.Find(aGameObjectName).GetComponentInChildren<Image>().sprite = Sprite.Create(icon, new Rect(0, 0, icon.width, icon.height), new Vector2(0.5f, 0.5f));
     }
 
-    private class DateCallback : AndroidJavaProxy
+    private class DataCallback : AndroidJavaProxy
     {
-        public DateCallback() : base("com.outsource.alerthandler.IHttpTextReaderCallback") { }
+        public DataCallback() : base("com.outsource.alerthandler.IHttpTextReaderCallback") { }
         public void dataReceived(string aData)
         {
         }
