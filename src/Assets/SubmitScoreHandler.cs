@@ -196,8 +196,7 @@ public class SubmitScoreHandler : MonoBehaviour {
 		
 		if (www.error == null) 
 		{
-			string str = www.text;
-			ShowingMsg(str);
+			ShowingMsg(www.text);
 			Debug.Log ("WWW Ok!: " + www.text);
 		}else 
 		{

@@ -112,8 +112,7 @@ public class ElnonorStartExitDlgHandler : MonoBehaviour
 		if(aTexture.width>30)
 		{
 			GameObject lGameObject = GameObject.FindGameObjectWithTag("elnonor_ads_image_tag");
-			GameObject lTextureLoader = GameObject.FindGameObjectWithTag("elnonor_ads_image_tag");
-			Image lRawImage = lTextureLoader.GetComponent<Image>();
+			Image lRawImage = lGameObject.GetComponent<Image>();
 			Sprite lSprite = Sprite.Create (aTexture, new Rect (0f, 0f, aTexture.width, aTexture.height),new Vector2(0.5f,0.5f));
 			lRawImage. sprite =lSprite;
 		}

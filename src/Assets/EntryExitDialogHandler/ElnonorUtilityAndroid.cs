@@ -88,12 +88,11 @@ public class ElnonorUtilityAndroid {
 		{
 			string lGameName = "Not found";
 			AndroidJavaClass UnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject context = (AndroidJavaObject)UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+			AndroidJavaObject context = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 			if (context != null) {
 				try { 
 					//get package manage and all info which belongs to it
-					string packageName = null;
-					packageName = GetPackageName();
+					string packageName = GetPackageName();
 					AndroidJavaObject pacManager = context.Call <AndroidJavaObject> ("getPackageManager");
 					AndroidJavaObject packageInfo = pacManager.Call <AndroidJavaObject> ("getPackageInfo", packageName,0);
 					AndroidJavaObject appInfo = packageInfo.Get<AndroidJavaObject>("applicationInfo"); 

@@ -51,7 +51,7 @@ public class GoogleInterstitialAd : MonoBehaviour, GoogleCallBack
 
 
             LoadingScriptOnAdd._isLaodingScene = true;
-            Destroy((GoogleInterstitialAd)this);
+            Destroy(this);
         }
     }
 

@@ -53,7 +53,7 @@ public class GamePlay : MonoBehaviour
 		GameObject.Find ("GamePlayCanvas").GetComponent<CoinHandler>().HideCoins();
 		
 		HandleGameLevel.mSpeed = GetSpinnerSpeed ();
-		GameObject.Find("SpeedSlider").GetComponent<Slider>().value = (float)HandleGameLevel.mSpeed;
+		GameObject.Find("SpeedSlider").GetComponent<Slider>().value = HandleGameLevel.mSpeed;
 
 		if (ToggleButtonHandler.mCurrentActiveMode == ToggleButtonHandler.EActiveModes.EDoublePlayMode) 
 		{

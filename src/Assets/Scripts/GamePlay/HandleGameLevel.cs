@@ -651,9 +651,8 @@ public class HandleGameLevel : MonoBehaviour {
 			GamePlay.SetClassicCoin (10);
 			GamePlay.SetClassicLife (15);
 		} else {
-			int tempTargetCoin = GamePlay.GetClassicCoin ();
-			GamePlay.SetClassicCoin (tempTargetCoin + ((tempTargetCoin*20)/100));
-			GamePlay.SetClassicLife (tempTargetCoin + (tempTargetCoin/2));
+			GamePlay.SetClassicCoin (tempTarget + ((tempTarget*20)/100));
+			GamePlay.SetClassicLife (tempTarget + (tempTarget/2));
 		}
 		mTargetCoins = GamePlay.GetClassicCoin ();
 	}
@@ -661,7 +660,6 @@ public class HandleGameLevel : MonoBehaviour {
 	private void SetTimeValue () {
 		int tempTargetCoin     = GamePlay.GetTimeCoin ();
 		int tempTargetTime     = GamePlay.GetTimeTime ();
-		int tempTargetLife     = GamePlay.GetTimeLife ();
 		if (tempTargetTime == 10) {
 			GamePlay.SetTimeTime (20);
 			GamePlay.SetTimeCoin (4);
@@ -675,11 +673,9 @@ public class HandleGameLevel : MonoBehaviour {
 			GamePlay.SetTimeCoin (8);
 			GamePlay.SetTimeLife (12);
 		} else {
-			int tempTargetTimeCoin = GamePlay.GetTimeTime ();
-			int tempTargetCoinCoin = GamePlay.GetTimeCoin ();
-			GamePlay.SetTimeTime (tempTargetTimeCoin + ((tempTargetTimeCoin*25)/100));
-			GamePlay.SetTimeCoin (tempTargetCoinCoin + ((tempTargetCoinCoin*25)/100));	
-			GamePlay.SetTimeLife (tempTargetCoinCoin + (tempTargetCoinCoin/2));	
+			GamePlay.SetTimeTime (tempTargetTime + ((tempTargetTime*25)/100));
+			GamePlay.SetTimeCoin (tempTargetCoin + ((tempTargetCoin*25)/100));	
+			GamePlay.SetTimeLife (tempTargetCoin + (tempTargetCoin/2));	
 		}
 		mTargetCoins = GamePlay.GetTimeCoin ();
 		mTargetTimeInSeconds = GamePlay.GetTimeTime ();
@@ -699,10 +695,8 @@ public class HandleGameLevel : MonoBehaviour {
 			GamePlay.SetManVsMachineTime (50);
 			GamePlay.SetManVsMachineCoin (5);
 		} else {
-			int tempTargetTimeCoin = GamePlay.GetManVsMachineTime ();
-			int tempTargetCoinCoin = GamePlay.GetManVsMachineCoin ();
-			GamePlay.SetManVsMachineTime (tempTargetTimeCoin + ((tempTargetTimeCoin*25)/100));
-			GamePlay.SetManVsMachineCoin (tempTargetCoinCoin + ((tempTargetCoinCoin*25)/100));	
+			GamePlay.SetManVsMachineTime (tempTargetTime + ((tempTargetTime*25)/100));
+			GamePlay.SetManVsMachineCoin (tempTargetCoin + ((tempTargetCoin*25)/100));	
 		}
 		mTargetCoins = GamePlay.GetManVsMachineCoin ();
 		mTargetTimeInSeconds = GamePlay.GetManVsMachineTime ();
@@ -722,10 +716,8 @@ public class HandleGameLevel : MonoBehaviour {
 			GamePlay.SetDoubleTime (50);
 			GamePlay.SetDoubleCoin (5);
 		} else {
-			int tempTargetTimeCoin = GamePlay.GetDoubleTime ();
-			int tempTargetCoinCoin = GamePlay.GetDoubleCoin ();
-			GamePlay.SetDoubleTime (tempTargetTimeCoin + ((tempTargetTimeCoin*25)/100));
-			GamePlay.SetDoubleCoin (tempTargetCoinCoin + ((tempTargetCoinCoin*25)/100));	
+			GamePlay.SetDoubleTime (tempTargetTime + ((tempTargetTime*25)/100));
+			GamePlay.SetDoubleCoin (tempTargetCoin + ((tempTargetCoin*25)/100));	
 		}
 		mTargetCoins = GamePlay.GetDoubleCoin ();
 		mTargetTimeInSeconds = GamePlay.GetDoubleTime ();

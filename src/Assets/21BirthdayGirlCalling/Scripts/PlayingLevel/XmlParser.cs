@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections;
 using UnityEngine.UI;
 using System;
-using System.Security.Cryptography;
 
 public class XmlParser : MonoBehaviour
 {

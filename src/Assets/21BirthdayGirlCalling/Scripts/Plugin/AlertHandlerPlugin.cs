@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using System.IO;
-using System.Collections;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using System.Security.Cryptography;
 
 
 public class AlertHandlerPlugin : MonoBehaviour
