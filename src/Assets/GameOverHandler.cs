@@ -114,17 +114,17 @@ public class GameOverHandler : MonoBehaviour
 	{
 		switch(aEventNumber) 
 		{
-		case 1:  
+		case (int)EGameOverEvents.EActionSubmit:  
 			mGameOverDialog.SetActive(false);
 			_mHandleGameEvent(EGameOverEvents.EActionSubmit);
 			_mHandleGameEvent = null;
 			break;
-		case 2:  
+		case (int)EGameOverEvents.EActionNextLevel:  
 			mGameOverDialog.SetActive(false);
 			_mHandleGameEvent(EGameOverEvents.EActionNextLevel);
 			_mHandleGameEvent = null;
 			break;
-		case 3:  
+		case (int)EGameOverEvents.EActionReplay:  
 			mGameOverDialog.SetActive(false);
 			_mHandleGameEvent(EGameOverEvents.EActionReplay);	
 			_mHandleGameEvent = null;

@@ -61,9 +61,9 @@ public class RateUsHandler : MonoBehaviour {
 	{
 
 		switch (aEventId) {
-		case 1:
-		case 2:
-		case 3:
+		case (int)ERateUsHandler.EStar1:
+		case (int)ERateUsHandler.EStar2:
+		case (int)ERateUsHandler.EStar3:
 			{
 				mRateUsHandler.SetActive(false);
 				_mRateUsEvent(ERateUsHandler.EDialogExit);
@@ -71,8 +71,8 @@ public class RateUsHandler : MonoBehaviour {
 				AlertHandlerPlugin.GetInstance().sendEmail();
 			}
 			break;
-		case 4:
-		case 5:
+		case (int)ERateUsHandler.EStar4:
+		case (int)ERateUsHandler.EStar5:
 			{
 				mRateUsHandler.SetActive(false);
 				_mRateUsEvent(ERateUsHandler.EDialogExit);
@@ -80,7 +80,7 @@ public class RateUsHandler : MonoBehaviour {
 				AlertHandlerPlugin.GetInstance().OpenUrl(AlertHandlerPlugin.GetInstance().GetPackageName());
 			}
 			break;
-		case 6:
+		case (int)ERateUsHandler.EFeedack:
 			{
 				PlayerPrefs.SetInt(RATE_US_DIALOG_PREFEB,0);
 				_mRateUsEvent(ERateUsHandler.EDialogExit);
@@ -88,7 +88,7 @@ public class RateUsHandler : MonoBehaviour {
 				AlertHandlerPlugin.GetInstance().sendEmail();
 			}
 			break;
-		case 7:
+		case (int)ERateUsHandler.ERemindMeLater:
 			{
                 _mRateUsEvent(ERateUsHandler.EDialogExit);
 				mRateUsHandler.SetActive(false);

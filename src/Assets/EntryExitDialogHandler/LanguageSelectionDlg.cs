@@ -64,27 +64,27 @@ public class LanguageSelectionDlg : MonoBehaviour
 				switch(aLanguage)
 				{
 				
-				case 1: LanguageLoader.mCurrentLanguage = "English";
+				case LanguageLoader.ENGLISH: LanguageLoader.mCurrentLanguage = "English";
 					break;
-				case 2: LanguageLoader.mCurrentLanguage = "French";
+				case LanguageLoader.FRENCH: LanguageLoader.mCurrentLanguage = "French";
 					break;
-				case 3:LanguageLoader.mCurrentLanguage = "Dutch";
+				case LanguageLoader.DUTCH:LanguageLoader.mCurrentLanguage = "Dutch";
 					break;
-				case 4:LanguageLoader.mCurrentLanguage = "PORTUGUESE";
+				case LanguageLoader.PORTUGUESE:LanguageLoader.mCurrentLanguage = "PORTUGUESE";
 					break;
-				case 5:LanguageLoader.mCurrentLanguage = "SPANISH";
+				case LanguageLoader.SPANISH:LanguageLoader.mCurrentLanguage = "SPANISH";
 					break;
-				case 6:LanguageLoader.mCurrentLanguage = "POLISH";
+				case LanguageLoader.POLISH:LanguageLoader.mCurrentLanguage = "POLISH";
 					break;
-				case 7:LanguageLoader.mCurrentLanguage = "RUSSIAN";
+				case LanguageLoader.RUSSIAN:LanguageLoader.mCurrentLanguage = "RUSSIAN";
 					break;
-				case 8:LanguageLoader.mCurrentLanguage = "GERMAN";
+				case LanguageLoader.GERMAN:LanguageLoader.mCurrentLanguage = "GERMAN";
 					break;
-				case 9:LanguageLoader.mCurrentLanguage = "ROMANIAN";
+				case LanguageLoader.ROMANIAN:LanguageLoader.mCurrentLanguage = "ROMANIAN";
 					break;
-				case 10:LanguageLoader.mCurrentLanguage = "TURKISH";
+				case LanguageLoader.TURKISH:LanguageLoader.mCurrentLanguage = "TURKISH";
 					break;
-				case 11:LanguageLoader.mCurrentLanguage = "DANISH";
+				case LanguageLoader.DANISH:LanguageLoader.mCurrentLanguage = "DANISH";
 					break;
 				case 98:
 				return;	

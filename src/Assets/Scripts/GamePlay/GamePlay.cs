@@ -219,7 +219,7 @@ public class GamePlay : MonoBehaviour
 
 		switch(aButtonId)
 		{ 
-			case 2:
+			case OptionDialogHandler.BUTTON_NEXT_LEVEL:
 			{
 				this.UpdateTotalCoins();
 				OptionDialogHandler.mDialogOptionScriptHandler.HideOptionDialog();
@@ -233,7 +233,7 @@ public class GamePlay : MonoBehaviour
 				
 				break;
 			}
-			case 3:
+			case OptionDialogHandler.BUTTON_REPLAY:
 			{
 				GameObject.Find("AudioSourceBackgroundMusic").GetComponent<BackgroundMusicHandler>().PlayBackgroundMusic(1,true);
 				
@@ -262,7 +262,7 @@ public class GamePlay : MonoBehaviour
 				break;
 			}
 				
-			case 4:
+			case TargetDialogHandler.BUTTON_PLAY:
 			{
 				GameObject.Find("AudioSourceBackgroundMusic").GetComponent<BackgroundMusicHandler>().PlayBackgroundMusic(1,true);
 				
