@@ -28,8 +28,8 @@ public class GamePauseHandler : MonoBehaviour
 
 	public void TextureLoaded(Texture2D aTexture) 
 	{
-		GameObject mAds = GameObject.Find("advertisement");
-		Image image = mAds.GetComponent<Image>();
+		GameObject lAds = GameObject.Find("advertisement");
+		Image image = lAds.GetComponent<Image>();
 		image.sprite = Sprite.Create(aTexture, new Rect(0, 0, aTexture.width, aTexture.height), new Vector2(0.5f, 0.5f));
 	}
 
@@ -42,16 +42,16 @@ public class GamePauseHandler : MonoBehaviour
 
 	void loadTexture() 
 	{
-		GameObject mAds = GameObject.Find("advertisement");
-		Image image = mAds.GetComponent<Image>();
+		GameObject lAds = GameObject.Find("advertisement");
+		Image image = lAds.GetComponent<Image>();
 		GameObject lTextureLoaderObject = GameObject.FindGameObjectWithTag("textureloadertag");
 		TextureLoader loader = lTextureLoaderObject.GetComponent<TextureLoader>();
-		Texture2D mTempTexture = loader.GetElnonorAdvertisemetTexture();
-		if(mTempTexture == null) 
+		Texture2D lTempTexture = loader.GetElnonorAdvertisemetTexture();
+		if(lTempTexture == null) 
 		{
-			mTempTexture = Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D;
+			lTempTexture = Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D;
 		}
-		image.sprite = Sprite.Create(mTempTexture, new Rect(0, 0, mTempTexture.width, mTempTexture.height), new Vector2(0.5f, 0.5f));
+		image.sprite = Sprite.Create(lTempTexture, new Rect(0, 0, lTempTexture.width, lTempTexture.height), new Vector2(0.5f, 0.5f));
 		loader.mTextureLoadEvent += TextureLoaded;
 	}
 

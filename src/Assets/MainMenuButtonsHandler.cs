@@ -128,8 +128,8 @@ public class MainMenuButtonsHandler : MonoBehaviour
 
 	private void ChangeIcon(string aGameObjectName, string aFileWithPath)
 	{
-		Texture2D mTexture = Resources.Load(aFileWithPath) as Texture2D;
-		GameObject.Find(aGameObjectName).GetComponentInChildren<Image>().sprite = Sprite.Create(mTexture, new Rect(0, 0, mTexture.width, mTexture.height), new Vector2(0.5f, 0.5f));
+		Texture2D lTexture = Resources.Load(aFileWithPath) as Texture2D;
+		GameObject.Find(aGameObjectName).GetComponentInChildren<Image>().sprite = Sprite.Create(lTexture, new Rect(0, 0, lTexture.width, lTexture.height), new Vector2(0.5f, 0.5f));
 	}
 
 	public void ButtonClicked(int aButtonId) 

@@ -41,16 +41,16 @@ public class TopScorerFetcher : MonoBehaviour
 
         try
         {
-            string[] aTagSplit = aText.Split('<');
-            string[] aTokens;
+            string[] lTagSplit = aText.Split('<');
+            string[] lTokens;
 
-            aTokens = aTagSplit[0].Split('#');
+            lTokens = lTagSplit[0].Split('#');
 
-            if (aTokens.Length >= 3)
+            if (lTokens.Length >= 3)
             {
-                mGlobaltopScorerName = aTokens[0];
-                mGlobaltopCountryName = aTokens[1];
-                mGlobaltopScore = aTokens[2];
+                mGlobaltopScorerName = lTokens[0];
+                mGlobaltopCountryName = lTokens[1];
+                mGlobaltopScore = lTokens[2];
             }
             else
             {

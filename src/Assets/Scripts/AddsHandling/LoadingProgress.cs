@@ -79,10 +79,10 @@ public class LoadingProgress : MonoBehaviour
 	{
 		if (_isProgressRuning) 
 		{
-			Color mColor = GUI.color;
-			GUI.color = new Color (mColor.r, mColor.g, mColor.b, 0.5f);
+			Color lColor = GUI.color;
+			GUI.color = new Color (lColor.r, lColor.g, lColor.b, 0.5f);
 			GUI.DrawTexture (new Rect (0, 0, _ScreenWidth, _ScreenHeight), _BalckBgTexture);
-			GUI.color = mColor;
+			GUI.color = lColor;
 			GUI.DrawTexture (_mProgressRect, mProgressTexture [mCounter]);
 			
 		}

@@ -423,26 +423,26 @@ public class GamePlay : MonoBehaviour
 	/// </summary>
 	private void UpdateTotalCoins()
 	{
-		int aMaxClassicCoins = GetClassicCoin ();
-		int aMaxTimeCoins = GetTimeCoin ();
-		int aMaxMvmCoins = GetManVsMachineCoin ();
-		int aMaxDoubleCoins = GetDoubleCoin ();
+		int lMaxClassicCoins = GetClassicCoin ();
+		int lMaxTimeCoins = GetTimeCoin ();
+		int lMaxMvmCoins = GetManVsMachineCoin ();
+		int lMaxDoubleCoins = GetDoubleCoin ();
 		
-		if (aMaxClassicCoins >= aMaxTimeCoins && aMaxClassicCoins >= aMaxMvmCoins && aMaxClassicCoins >= aMaxDoubleCoins)
+		if (lMaxClassicCoins >= lMaxTimeCoins && lMaxClassicCoins >= lMaxMvmCoins && lMaxClassicCoins >= lMaxDoubleCoins)
 		{
-			ToggleButtonHandler.SetTotalCoins(aMaxClassicCoins);
+			ToggleButtonHandler.SetTotalCoins(lMaxClassicCoins);
 		}
-		else if(aMaxTimeCoins >= aMaxClassicCoins && aMaxTimeCoins >= aMaxMvmCoins && aMaxTimeCoins >= aMaxDoubleCoins)
+		else if(lMaxTimeCoins >= lMaxClassicCoins && lMaxTimeCoins >= lMaxMvmCoins && lMaxTimeCoins >= lMaxDoubleCoins)
 		{
-			ToggleButtonHandler.SetTotalCoins(aMaxTimeCoins);
+			ToggleButtonHandler.SetTotalCoins(lMaxTimeCoins);
 		}
-		else if(aMaxMvmCoins >= aMaxClassicCoins && aMaxMvmCoins >= aMaxTimeCoins && aMaxMvmCoins >= aMaxDoubleCoins)
+		else if(lMaxMvmCoins >= lMaxClassicCoins && lMaxMvmCoins >= lMaxTimeCoins && lMaxMvmCoins >= lMaxDoubleCoins)
 		{
-			ToggleButtonHandler.SetTotalCoins(aMaxMvmCoins);
+			ToggleButtonHandler.SetTotalCoins(lMaxMvmCoins);
 		}
 		else
 		{
-			ToggleButtonHandler.SetTotalCoins(aMaxDoubleCoins);
+			ToggleButtonHandler.SetTotalCoins(lMaxDoubleCoins);
 		}
 	}
 	
