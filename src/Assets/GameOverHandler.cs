@@ -91,9 +91,9 @@ public class GameOverHandler : MonoBehaviour
 	public void TextLoaded(string aText) 
 	{
 		aText = aText.Replace("<br/>", "#");
-		if(aText.Length > 3 && aText.Split('#').Length > 2) 
+		string[] lString = aText.Split('#');
+		if(aText.Length > 3 && lString.Length > 2) 
 		{
-			string[] lString = aText.Split('#');
 			mGlobalPlayerName = lString[0];
 			mGlobalCountryName = lString[1];
 			mGlobalTopScore = lString[2];
